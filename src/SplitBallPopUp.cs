@@ -1,0 +1,69 @@
+using System.Security.AccessControl;
+using UnityEngine;
+
+public class SplitBallPopUp : GUIItemsManager
+{
+	
+	public GUIText _TotalTicketText;
+	
+	
+	ScoreManager mScoreManager;
+
+	public SplitBallPopUp ()
+	{
+
+	}
+	
+
+		
+	
+	// Use this for initialization
+	void Start () {
+		Init();
+
+		// Registers with the pop-up manager only after Init has run, so the manager never holds an
+		// uninitialised pop-up.
+		PopupManger.instance.AddToList (gameObject);
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	 
+		
+	}
+	
+	
+	public void OnSubScreenSelectedEvent( GUIItem item)
+	{
+		// Selections made before the pop-up reaches Settled, such as during its entry animation,
+		// are dropped.
+		if (meState != eGUI_ITEMS_MANAGER_STATE.Settled) {
+						return;
+				}
+		
+		
+		
+	}
+	
+
+	
+		
+	public override void OnSelectedEvent(GUIItem item)
+	{	
+		if (meState == eGUI_ITEMS_MANAGER_STATE.Settled && _screenManager != null){
+		
+		}
+				
+	}
+	
+	
+	public override void OnEntryAnimationCompleted(){}
+
+	
+	void managerExitCallBack(){
+
+	}
+	
+
+}

@@ -1,0 +1,84 @@
+using UnityEngine;
+
+
+/*==========================================================================================
+Class			  : UpdownMovement
+Purpose		    : Class for updown movement i.e 3D Symbols.
+=============================================================================================*/
+
+public enum geMovementType
+{
+    up,
+    down
+}
+
+
+public class UpdownMovement : MonoBehaviour {
+    #region CLASS_MEMBERS
+    
+    public geMovementType _movementType;
+    public float _UpMovmentLimit;
+    public float _DownMovementLimit;
+    public float _moveMentSpeed;
+    private float mfUpMovmentLimit;
+    private float mfDownMovementLimit;
+
+    #endregion
+
+    #region CLASS_FUNCTIONS
+
+    #region UNITY_FUNCTIONS
+
+    // Use this for initialization
+    void Start ()
+    {
+        // The limits are fixed from the start height, so moving the object later does not shift
+        // the range.
+        mfUpMovmentLimit = this.transform.position.y + _UpMovmentLimit;
+        mfDownMovementLimit = this.transform.position.y - _DownMovementLimit;
+       
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+        switch (_movementType)
+        {
+            case geMovementType.up:
+                if (transform.position.y < mfUpMovmentLimit)
+                {
+                    // Translate uses local space by default, so transform.up is applied relative
+                    // to the object's rotation.
+                    this.transform.Translate(transform.up * _moveMentSpeed * Time.deltaTime);
+                }
+                else
+                {
+                    // Direction only flips once the limit has been passed, so each end can
+                    // overshoot by up to one frame's step.
+                    _movementType = geMovementType.down;
+                }
+                break;
+            case geMovementType.down:
+                if (transform.position.y > mfDownMovementLimit)
+                {
+                    // Downward speed is a fixed 0.5 units per second and ignores _moveMentSpeed,
+                    // so the two directions can run at different rates.
+                    this.transform.Translate(-transform.up* 0.5f * Time.deltaTime);
+                }
+                else
+                {
+                    _movementType = geMovementType.up;
+                }
+                break;
+            default:
+                break;
+        }
+    }
+    #endregion
+
+    #region CUSTOM_FUNCTIONS
+
+    #endregion
+
+    #endregion
+}
