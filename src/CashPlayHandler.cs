@@ -37,5 +37,6 @@ public class CashPlayHandler : MonoBehaviour
 
     public void SubmitScore(int pScore)
     {
+        CashPlayService.SubmitScore(pScore);
     }
 }

@@ -15,6 +15,9 @@ public enum geComboType
     MoustacheLength,
     IrisColor,
     IrisSettings
+    ,Ticket         // this game's rewards
+    ,ExtraBall
+    ,ExtraPoint
 }
 
 /// <summary>

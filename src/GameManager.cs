@@ -631,6 +631,8 @@ public class GameManager : MonoBehaviour {
             mbIsRemoveAdds = false;
 		}
 		#endregion
+		_EnVironmentNo = UpdateIntDataInDevice("_EnVironmentNo", 0, true);
+		_BallNo = UpdateIntDataInDevice("_BallNo", 0, true);
 	}
     public void LoadPowerUpScreen()
     {

@@ -36,6 +36,7 @@ public class GameOverScreen : GUIItemsManager
 	
 	public GameObject 	_HomeBtn;
 	public GameObject 	_RetryBtn;
+	public GameObject 	_PromotionScreen;
 
 	#endregion
 	private float 		mfCurrentTime;
@@ -96,6 +97,7 @@ public class GameOverScreen : GUIItemsManager
 		{
 			_screenManager.DisableInput();
 			GameManager.instance._NoOfGameOver = 0;
+			Instantiate(_PromotionScreen);
 		}
 
 		// Flag read and cleared by GamePlayScreen.ShowFullads.

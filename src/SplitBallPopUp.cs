@@ -20,6 +20,7 @@ public class SplitBallPopUp : GUIItemsManager
 	// Use this for initialization
 	void Start () {
 		Init();
+		onExitCompleteCallBack = managerExitCallBack;
 
 		// Registers with the pop-up manager only after Init has run, so the manager never holds an
 		// uninitialised pop-up.

@@ -16,6 +16,7 @@ public class TapOnHolePopUp : GUIItemsManager
 	// Use this for initialization
 	void Start () {
 		Init();
+		onExitCompleteCallBack = managerExitCallBack;
 		// Registers with the pop-up manager only after Init has run, so the manager never holds an
 		// uninitialised pop-up.
 		PopupManger.instance.AddToList (gameObject);

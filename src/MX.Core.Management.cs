@@ -1,0 +1,4 @@
+// PreferenceSelection uses this namespace; nothing is declared in it.
+namespace MX.Core.Management
+{
+}
