@@ -409,8 +409,6 @@ namespace Host
 			over._TicketEarned = Text(t, "TicketEarned", 0.7f, 0.6f);
 			over._NewHighScore = Image(t, "NewHighScore", 0.5f, 0.78f);
 			over._Notification = Image(t, "Notification", 0.5f, 0.45f, 0.4f, 0.1f);
-			over._HighScore = Image(t, "HighScore", 0.7f, 0.75f);
-			over._HighScoerValue = Text(t, "HighScoreValue", 0.7f, 0.75f);
 			over._HomeBtn = Button(t, "Home", 0.3f, 0.2f, 0.2f, 0.1f).gameObject;
 			over._RetryBtn = Button(t, "Retry", 0.7f, 0.2f, 0.2f, 0.1f).gameObject;
 			Button(t, "Ticket", 0.9f, 0.6f);

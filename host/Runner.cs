@@ -18,13 +18,19 @@ namespace Host
 		// Boots a new run on its own PlayerPrefs file: the Loading level, its sign-in, then GamePlay.
 		public string Boot(string prefsFile)
 		{
+			Start(prefsFile);
+			Run(4f);
+			return Print();
+		}
+
+		public void Start(string prefsFile)
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			Engine.Reset();
 			PlayerPrefs.UseFile(prefsFile);
 			CashPlayService.SubmittedScores.Clear();
 			Levels.Register();
 			Engine.LoadLevelNow("Loading");
-			Run(4f);
-			return Print();
 		}
 
 		public void Run(float seconds)

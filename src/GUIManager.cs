@@ -24,6 +24,20 @@ public class GUIManager : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		// A round started from any screen is play, and any pause (the pause screen or the power-up
+		// shop) stops throwing.
+		EventManager.GameStart += OnGameStart;
+		EventManager.Pause += OnPause;
+	}
+
+	private void OnGameStart()
+	{
+		_GuiState = GuiState.GamePlay;
+	}
+
+	private void OnPause()
+	{
+		_GuiState = GuiState.Pause;
 	}
 
 	public void SetUistateMode(GuiState pState)

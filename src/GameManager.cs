@@ -200,6 +200,7 @@ public class GameManager : MonoBehaviour {
 		}
 		ParticleManager.instance.ClearParticleObject();
 		CollectGarbageItem();
+		ClearOtherScreens();
 	}
 
     public void CashPlayScoreSubmit()

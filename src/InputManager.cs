@@ -52,7 +52,7 @@ public class InputManager : MonoBehaviour
 		{
 			case geInputStatus.resetCamera:
 				// The next ball waits while paused, and does not come once the player went home
-				if (GameManager.instance.GameMode != geGameMode.none && GUIManager.instance._GuiState != GUIManager.GuiState.Pause)
+				if (IsInPlay())
 				{
 					meInputStatus = geInputStatus.idle;
 					GameManager.instance.BallGenerartor();
@@ -60,15 +60,21 @@ public class InputManager : MonoBehaviour
 				break;
 
 			case geInputStatus.idle:
-				if (GUIManager.instance._GuiState == GUIManager.GuiState.GamePlay && PopupManger.instance.IsInputEnabled())
+				if (IsInPlay() && PopupManger.instance.IsInputEnabled())
 					ChkSwipe();
 				break;
 
 			case geInputStatus.tapOnhole:
-				if (GUIManager.instance._GuiState == GUIManager.GuiState.GamePlay)
+				if (IsInPlay())
 					ChkTapOnHole();
 				break;
 		}
+	}
+
+	// Throwing input works only in the GamePlay state.
+	private bool IsInPlay()
+	{
+		return GUIManager.instance._GuiState == GUIManager.GuiState.GamePlay;
 	}
 
 	#region Status

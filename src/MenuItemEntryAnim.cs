@@ -15,7 +15,7 @@ public class MenuItemEntryAnim : MonoBehaviour
 	#region Private Members
 
 	// Time a whole move takes.
-	private const float mfMoveTime = 0.4f;
+	private const float mfMoveTime = 0.15f;
 
 	private GUIItemsManager mManager;
 	private Vector3 mvStartPos;
