@@ -15,7 +15,11 @@ namespace Host
 			Console.Write(runner.Boot(prefs));
 			string line;
 			while ((line = Console.ReadLine()) != null)
-				Console.Write(runner.Execute(line));
+			{
+				string shown = runner.Execute(line);
+				if (shown != string.Empty)
+					Console.Write("> " + line.Trim() + "\n" + shown);
+			}
 			return 0;
 		}
 	}

@@ -104,9 +104,9 @@ namespace Host
 					break;
 			}
 			if (problem != null)
-				return "> " + line.Trim() + "\n" + problem + "\n";
+				return problem + "\n";
 			Run(wait);
-			return "> " + line.Trim() + "\n" + Print();
+			return Print();
 		}
 
 		static float[] Numbers(string[] words, int count)
@@ -172,8 +172,8 @@ namespace Host
 				sb.Append("[" + Bare(screen.name) + "]");
 				List<string> items = new List<string>();
 				foreach (GUIItemButton button in screen.GetComponentsInChildren<GUIItemButton>(false))
-					if (button.GetComponentInParent<GUIItemsManager>() == screen)
-						items.Add(button.name + (button.guiTexture.texture == null ? " (empty)" : string.Empty) + (button.IsDisabled ? " (disabled)" : string.Empty));
+					if (button.GetComponentInParent<GUIItemsManager>() == screen && button.guiTexture.texture != null)
+						items.Add(button.name + (button.IsDisabled ? " (disabled)" : string.Empty));
 				sb.Append(" " + string.Join(" | ", items) + "\n");
 				foreach (GUIText text in screen.GetComponentsInChildren<GUIText>(false))
 					sb.Append("  " + text.name + ": " + text.text + "\n");
@@ -182,6 +182,8 @@ namespace Host
 			foreach (GUIText text in (GUIText[])UnityEngine.Object.FindObjectsOfType(typeof(GUIText)))
 				if (text.GetComponentInParent<GUIItemsManager>() == null)
 					hud.Add(Bare(text.name) + ": " + text.text);
+			foreach (ComboObject combo in (ComboObject[])UnityEngine.Object.FindObjectsOfType(typeof(ComboObject)))
+				hud.Add("Reward: " + Bare(combo.name) + " on " + combo.transform.GetChild(0).name);
 			if (hud.Count > 0)
 				sb.Append("[round] " + string.Join(" | ", hud) + "\n");
 			if (ExternalInterfaceHandler.Instance.Requests.Count > mRequestsShown || mRequestsShown > ExternalInterfaceHandler.Instance.Requests.Count)

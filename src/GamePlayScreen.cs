@@ -41,7 +41,7 @@ public class GamePlayScreen : GUIItemsManager
 		instance = this;
 		//deactivate the background full screen ads.
 		ExternalInterfaceHandler.Instance.ExternalBackGroundAds = eEXTERNAL_BackGround_FullAds.Deactivate;
-		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads, string.Empty, null);
+		GameManager.instance.ShowBannerAds(true, true);
 
 		//if it is a cash play then disable the pause button.
 		if(GameManager.instance.GameMode == geGameMode.CashPlay)

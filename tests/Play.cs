@@ -27,6 +27,26 @@ namespace Tests
 			return Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName() + ".txt");
 		}
 
+		// A PlayerPrefs file that already holds these whole-number values, as an earlier launch left it.
+		public static string PrefsWith(params object[] keysAndValues)
+		{
+			string path = NewPrefs();
+			UnityEngine.PlayerPrefs.UseFile(path);
+			for (int i = 0; i < keysAndValues.Length; i += 2)
+				UnityEngine.PlayerPrefs.SetInt((string)keysAndValues[i], (int)keysAndValues[i + 1]);
+			return path;
+		}
+
+		// From the main menu into a classic round.
+		public static string StartRound(this Runner runner)
+		{
+			return runner.Do("tap Enter", "tap 5_Play");
+		}
+
+		// A swipe straight up the lane that lands in the near middle hole.
+		public const string Throw = "swipe 0.5 0.1 0.5 0.5";
+		public const string ShortThrow = "swipe 0.5 0.1 0.5 0.2";
+
 		// Plays each command in turn and gives what the screen shows after the last.
 		public static string Do(this Runner runner, params string[] commands)
 		{

@@ -58,7 +58,7 @@ namespace UnityEngine
 
 	public sealed class AudioSource : Behaviour
 	{
-		// What every source played, in order: the clip's name and the volume.
+		// What every source played, in order: the clip's name and the volume asked for.
 		public static List<string> PlayLog = new List<string>();
 
 		public AudioClip clip;
@@ -85,7 +85,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f)
 		{
 			if (oneShot != null)
-				PlayLog.Add(oneShot.name + " " + (volume * volumeScale).ToString("0.##"));
+				PlayLog.Add(oneShot.name + " " + volumeScale.ToString("0.##"));
 		}
 	}
 }
