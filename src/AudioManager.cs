@@ -51,8 +51,6 @@ public class AudioManager : MonoBehaviour
 	{
 		if (!pbIsPlay)
 			_MusicPlayer.ToggleMusic();
-		else if (!_MusicPlayer.MuteStatus)
-			_MusicPlayer.Resume();
 	}
 	#endregion
 

@@ -127,10 +127,10 @@ public class GUIItemsManager : MonoBehaviour
 	{
 	}
 
-	// The device back key.
+	// The device back key, ignored like the buttons while they are disabled.
 	public virtual void checkUserButtonInput()
 	{
-		if (Input.GetKeyDown(KeyCode.Escape) && meState == eGUI_ITEMS_MANAGER_STATE.Settled)
+		if (Input.GetKeyDown(KeyCode.Escape) && meState == eGUI_ITEMS_MANAGER_STATE.Settled && !mbButtonsDisabled)
 			OnBackButton(_BackToScreen);
 	}
 
