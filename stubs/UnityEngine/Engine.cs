@@ -202,14 +202,6 @@ namespace UnityEngine
 		{
 			sInvokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.time + time, Rate = rate });
 		}
-		internal static void CancelInvoke(MonoBehaviour target, string method)
-		{
-			sInvokes.RemoveAll(i => i.Target == target && (method == null || i.Method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return sInvokes.Exists(i => i.Target == target && i.Method == method);
-		}
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry entry in sInvokes.ToArray())
@@ -237,7 +229,6 @@ namespace UnityEngine
 			Advance(r);
 			return r.Handle;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner) { sRoutines.RemoveAll(r => r.Owner == owner); }
 
 		static void RunRoutines()
 		{

@@ -186,11 +186,7 @@ namespace UnityEngine
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
 		}
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -216,10 +212,7 @@ namespace UnityEngine
 			set { localRotation = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Transform parent
 		{
@@ -240,15 +233,7 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return mParent == null ? this : mParent.root; } }
-		public int childCount { get { return mChildren.Count; } }
 		public Transform GetChild(int index) { return mChildren[index]; }
-		public Transform Find(string n)
-		{
-			foreach (Transform t in mChildren)
-				if (t.name == n)
-					return t;
-			return null;
-		}
 
 		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
 		{
@@ -257,7 +242,6 @@ namespace UnityEngine
 			else
 				rotation = Quaternion.Euler(eulerAngles) * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
 		{
 			position = position + (relativeTo == Space.Self ? rotation * translation : translation);

@@ -4,24 +4,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1f;
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
-				case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
-		}
 	}
 
 	public class Collider : Component
@@ -35,8 +21,7 @@ namespace UnityEngine
 	public sealed class SphereCollider : Collider
 	{
 		public float radius = 0.5f;
-		public Vector3 center;
-		internal Vector3 WorldCenter { get { return transform.position + center; } }
+		internal Vector3 WorldCenter { get { return transform.position; } }
 		internal float WorldRadius
 		{
 			get
@@ -52,13 +37,11 @@ namespace UnityEngine
 		public Vector3 origin;
 		public Vector3 direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
@@ -91,9 +74,8 @@ namespace UnityEngine
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (body == null || body.isKinematic || !go.activeInHierarchy)
 					continue;
-				Vector3 g = body.useGravity ? gravity : Vector3.zero;
-				go.transform.position = go.transform.position + body.velocity * dt + g * (dt * dt / 2f);
-				body.velocity = body.velocity + g * dt;
+				go.transform.position = go.transform.position + body.velocity * dt + gravity * (dt * dt / 2f);
+				body.velocity = body.velocity + gravity * dt;
 			}
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			foreach (SphereCollider a in colliders)
@@ -137,7 +119,6 @@ namespace UnityEngine
 				found = true;
 				hitInfo.collider = c;
 				hitInfo.distance = t;
-				hitInfo.point = ray.GetPoint(t);
 			}
 			return found;
 		}

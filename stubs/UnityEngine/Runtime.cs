@@ -12,7 +12,6 @@ namespace UnityEngine
 		static int sFrame;
 		public static float time { get { return sFrame * Engine.FixedStep; } }
 		public static float deltaTime { get { return Engine.FixedStep; } }
-		public static int frameCount { get { return sFrame; } }
 		internal static void Advance(float step) { sFrame++; }
 		internal static void Reset() { sFrame = 0; }
 	}
@@ -40,10 +39,8 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get { return sMousePosition; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && sMouse && !sMouseLast; }
-		public static bool GetMouseButton(int button) { return button == 0 && sMouse; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !sMouse && sMouseLast; }
 		public static bool GetKeyDown(KeyCode key) { return sKeysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return sKeysDown.Contains(key); }
 
 		public static void SetMouse(bool pressed, Vector3 position)
 		{
@@ -76,8 +73,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
 
 	public static class PlayerPrefs
@@ -119,7 +114,7 @@ namespace UnityEngine
 			Values[key] = value;
 			Save();
 		}
-		public static void Save()
+		static void Save()
 		{
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> pair in Values)
@@ -134,8 +129,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out v) && v.Length > 0 && v[0] == type ? v.Substring(1) : null;
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 
 		public static void SetInt(string key, int value) { Set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
