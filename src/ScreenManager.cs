@@ -30,11 +30,16 @@ public class ScreenManager : MonoBehaviour
 	{
 		if (msPendingScreen == null)
 			return;
-		// A screen removed or destroyed meanwhile counts as gone.
-		if (mcurGUIItemsManager == null || mcurGUIItemsManager.meState == eGUI_ITEMS_MANAGER_STATE.ExitComplete)
+		// A screen that closed itself or was removed while the load waited takes the load with it:
+		// whoever closed it asked for no screen there.
+		if (mcurGUIItemsManager == null)
 		{
-			if (mcurGUIItemsManager != null)
-				Destroy(mcurGUIItemsManager.gameObject);
+			msPendingScreen = null;
+			return;
+		}
+		if (mcurGUIItemsManager.meState == eGUI_ITEMS_MANAGER_STATE.ExitComplete)
+		{
+			Destroy(mcurGUIItemsManager.gameObject);
 			string lsName = msPendingScreen;
 			msPendingScreen = null;
 			ShowScreen(lsName);

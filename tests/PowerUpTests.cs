@@ -86,5 +86,15 @@ namespace Tests
 			Assert.Contains("AddSplitPowerUp (disabled) | AddTapPowerUp (disabled)", runner.Do("tap AddTapPowerUp"));
 			Assert.True(screen._BackBtn.GetComponent<PostEntryScale>().enabled);
 		}
+
+		[Fact]
+		public void PausingJustAsTheNextBallComesLeavesNoOverlayBehind()
+		{
+			Runner runner = Play.Boot();
+			runner.StartRound();
+			runner.Do(Play.Throw);
+			Assert.DoesNotContain("[PowerUpScreen]", runner.Do("back", "wait 1"));
+			Assert.DoesNotContain("[PowerUpScreen]", runner.Do("tap Home"));
+		}
 	}
 }
