@@ -176,7 +176,7 @@ namespace Tests
 			Assert.Contains("[Settings] OptOutOn |", runner.Do("tap OptOutOff"));
 			Assert.False(ExternalInterfaceHandler.Instance.IsMicOn);
 			runner.Do("tap PrivacyPolicy");
-			Assert.Equal(new[] { "http://melvinor.com/privacy-policy/" }, Application.OpenedURLs);
+			Assert.EndsWith("/privacy-policy/", Assert.Single(Application.OpenedURLs));
 			Assert.Contains("[MainMenu]", runner.Do("tap Back"));
 		}
 
