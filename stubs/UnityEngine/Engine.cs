@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static List<string> Errors = new List<string>();
 
 		class InvokeEntry { public MonoBehaviour Target; public string Method; public float Due; public float Rate; }
-		class Routine { public MonoBehaviour Owner; public Stack<IEnumerator> Stack = new Stack<IEnumerator>(); public float WaitUntil; public Coroutine Handle; public Coroutine WaitFor; }
+		class Routine { public MonoBehaviour Owner; public IEnumerator Body; public float WaitUntil; }
 
 		#region Host
 		public static void RegisterLevel(string name, Action build) { sLevels[name] = build; }
@@ -177,9 +177,7 @@ namespace UnityEngine
 				return;
 			try
 			{
-				object result = m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
-				if (result is IEnumerator)
-					StartCoroutine(target, (IEnumerator)result);
+				m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -223,11 +221,10 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Routine r = new Routine { Owner = owner, Handle = new Coroutine() };
-			r.Stack.Push(routine);
+			Routine r = new Routine { Owner = owner, Body = routine };
 			sRoutines.Add(r);
 			Advance(r);
-			return r.Handle;
+			return new Coroutine();
 		}
 
 		static void RunRoutines()
@@ -235,54 +232,27 @@ namespace UnityEngine
 			foreach (Routine r in sRoutines.ToArray())
 			{
 				if (r.Owner == null || !r.Owner.gameObject.activeInHierarchy)
-				{
 					sRoutines.Remove(r);
-					continue;
-				}
-				if (r.WaitFor != null && !r.WaitFor.mDone)
-					continue;
-				if (Time.time + 1e-4f < r.WaitUntil)
-					continue;
-				Advance(r);
+				else if (Time.time + 1e-4f >= r.WaitUntil)
+					Advance(r);
 			}
 		}
 
+		// Runs to the next yield: null and WaitForEndOfFrame wait a frame, WaitForSeconds its time.
 		static void Advance(Routine r)
 		{
-			r.WaitFor = null;
-			r.WaitUntil = 0f;
-			while (r.Stack.Count > 0)
+			bool more;
+			try { more = r.Body.MoveNext(); }
+			catch (Exception e)
 			{
-				IEnumerator top = r.Stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch (Exception e)
-				{
-					Errors.Add(e.ToString());
-					Console.Error.WriteLine(e);
-					more = false;
-					r.Stack.Clear();
-					break;
-				}
-				if (!more)
-				{
-					r.Stack.Pop();
-					continue;
-				}
-				object current = top.Current;
-				if (current is IEnumerator)
-				{
-					r.Stack.Push((IEnumerator)current);
-					continue;
-				}
-				if (current is WaitForSeconds)
-					r.WaitUntil = Time.time + ((WaitForSeconds)current).mSeconds;
-				else if (current is Coroutine)
-					r.WaitFor = (Coroutine)current;
-				return;
+				Errors.Add(e.ToString());
+				Console.Error.WriteLine(e);
+				more = false;
 			}
-			r.Handle.mDone = true;
-			sRoutines.Remove(r);
+			if (!more)
+				sRoutines.Remove(r);
+			else
+				r.WaitUntil = r.Body.Current is WaitForSeconds ? Time.time + ((WaitForSeconds)r.Body.Current).mSeconds : 0f;
 		}
 		#endregion
 
@@ -458,7 +428,7 @@ namespace UnityEngine
 	}
 
 	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction { internal bool mDone; }
+	public sealed class Coroutine : YieldInstruction { }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction
 	{
