@@ -49,14 +49,15 @@ namespace Host
 			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0)
 				return string.Empty;
+			string arg = words.Length > 1 ? words[1] : string.Empty;
 			string problem = null;
 			float wait = 1f;
 			switch (words[0])
 			{
 				case "tap":
-					GUITexture button = FindButton(words.Length > 1 ? words[1] : string.Empty);
+					GUITexture button = FindButton(arg);
 					if (button == null)
-						problem = "no visible button " + (words.Length > 1 ? words[1] : string.Empty);
+						problem = "no visible button " + arg;
 					else
 						Touch(new Vector3(button.transform.position.x * Screen.width, button.transform.position.y * Screen.height, 0f));
 					break;
@@ -72,16 +73,16 @@ namespace Host
 						Swipe(v[0], v[1], v[2], v[3]);
 					break;
 				case "hole":
-					GameObject hole = FindHole(words.Length > 1 ? words[1] : string.Empty);
+					GameObject hole = FindHole(arg);
 					if (hole == null)
-						problem = "no hole " + (words.Length > 1 ? words[1] : string.Empty);
+						problem = "no hole " + arg;
 					else
 						Touch(InputManager.instance._UserCamera.WorldToScreenPoint(hole.transform.position));
 					break;
 				case "key":
 					KeyCode key;
-					if (words.Length < 2 || !Enum.TryParse(words[1], true, out key))
-						problem = "no key " + (words.Length > 1 ? words[1] : string.Empty);
+					if (!Enum.TryParse(arg, true, out key))
+						problem = "no key " + arg;
 					else
 					{
 						Input.PressKey(key);
@@ -186,14 +187,7 @@ namespace Host
 				hud.Add("Reward: " + Bare(combo.name) + " on " + combo.transform.GetChild(0).name);
 			if (hud.Count > 0)
 				sb.Append("[round] " + string.Join(" | ", hud) + "\n");
-			if (ExternalInterfaceHandler.Instance.Requests.Count > mRequestsShown || mRequestsShown > ExternalInterfaceHandler.Instance.Requests.Count)
-			{
-				List<string> requests = ExternalInterfaceHandler.Instance.Requests;
-				if (mRequestsShown > requests.Count)
-					mRequestsShown = 0;
-				sb.Append("platform: " + string.Join(", ", requests.GetRange(mRequestsShown, requests.Count - mRequestsShown)) + "\n");
-				mRequestsShown = requests.Count;
-			}
+			sb.Append(Since("platform", ExternalInterfaceHandler.Instance.Requests, ref mRequestsShown));
 			sb.Append(Since("sounds", AudioSource.PlayLog, ref mSoundsShown));
 			sb.Append(Since("opened", Application.OpenedURLs, ref mUrlsShown));
 			List<string> scores = CashPlayService.SubmittedScores.ConvertAll(s => s.ToString());

@@ -22,44 +22,37 @@ public static class EventManager
 
 	public static void GameStartTrigger()
 	{
-		GameStart = LiveHandlers(GameStart);
-		if (GameStart != null)
-			GameStart();
+		Raise(ref GameStart);
 	}
 
 	public static void HomeTrigger()
 	{
-		Home = LiveHandlers(Home);
-		if (Home != null)
-			Home();
+		Raise(ref Home);
 	}
 
 	public static void PauseTrigger()
 	{
-		Pause = LiveHandlers(Pause);
-		if (Pause != null)
-			Pause();
+		Raise(ref Pause);
 	}
 
 	public static void ResumeTrigger()
 	{
-		Resume = LiveHandlers(Resume);
-		if (Resume != null)
-			Resume();
+		Raise(ref Resume);
 	}
 
 	#endregion
 
-	// Removes the handlers whose object has been destroyed.
-	static GameEvent LiveHandlers(GameEvent pEvent)
+	// Removes the handlers whose object has been destroyed, then calls the rest.
+	static void Raise(ref GameEvent pEvent)
 	{
 		if (pEvent == null)
-			return null;
+			return;
 		foreach (GameEvent lHandler in pEvent.GetInvocationList())
 		{
 			if (lHandler.Target is Object && (Object)lHandler.Target == null)
 				pEvent -= lHandler;
 		}
-		return pEvent;
+		if (pEvent != null)
+			pEvent();
 	}
 }

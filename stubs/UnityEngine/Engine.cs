@@ -81,7 +81,7 @@ namespace UnityEngine
 			Physics.Step(FixedStep);
 			EndOfFrame();
 			Input.EndFrame();
-			Time.Advance(FixedStep);
+			Time.Advance();
 		}
 
 		public static void SendApplicationPause(bool paused)

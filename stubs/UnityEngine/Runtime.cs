@@ -12,7 +12,7 @@ namespace UnityEngine
 		static int sFrame;
 		public static float time { get { return sFrame * Engine.FixedStep; } }
 		public static float deltaTime { get { return Engine.FixedStep; } }
-		internal static void Advance(float step) { sFrame++; }
+		internal static void Advance() { sFrame++; }
 		internal static void Reset() { sFrame = 0; }
 	}
 
