@@ -16,9 +16,11 @@ namespace Host
 		int mScoresShown;
 
 		// Boots a new run on its own PlayerPrefs file: the Loading level, its sign-in, then GamePlay.
-		public string Boot(string prefsFile)
+		// The build type is set as the scene sets it, before the GamePlay level wakes.
+		public string Boot(string prefsFile, eEXTERNAL_Build_Type buildType = eEXTERNAL_Build_Type.Free)
 		{
 			Start(prefsFile);
+			ExternalInterfaceHandler.Instance.BuildType = buildType;
 			Run(4f);
 			return Print();
 		}

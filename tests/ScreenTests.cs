@@ -8,14 +8,10 @@ namespace Tests
 {
 	public class ScreenTests
 	{
-		// Boots as a build of that type: the type is set before the game's level wakes.
 		static Runner BootAs(eEXTERNAL_Build_Type type)
 		{
 			Runner runner = new Runner();
-			runner.Start(Play.NewPrefs());
-			ExternalInterfaceHandler.Instance.BuildType = type;
-			runner.Run(4f);
-			runner.Print();
+			runner.Boot(Play.NewPrefs(), type);
 			return runner;
 		}
 
