@@ -30,7 +30,7 @@ namespace Host
 
 		static Texture2D Tex(string name)
 		{
-			Texture2D tex = new Texture2D(1, 1);
+			Texture2D tex = new Texture2D();
 			tex.name = name;
 			return tex;
 		}

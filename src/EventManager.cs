@@ -47,10 +47,10 @@ public static class EventManager
 	{
 		if (pEvent == null)
 			return;
-		foreach (GameEvent lHandler in pEvent.GetInvocationList())
+		foreach (GameEvent handler in pEvent.GetInvocationList())
 		{
-			if (lHandler.Target is Object && (Object)lHandler.Target == null)
-				pEvent -= lHandler;
+			if (handler.Target is Object && (Object)handler.Target == null)
+				pEvent -= handler;
 		}
 		if (pEvent != null)
 			pEvent();

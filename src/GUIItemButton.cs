@@ -38,10 +38,10 @@ public class GUIItemButton : GUIItem
 
 	void Update()
 	{
-		bool lbWasShown = Time.time - mfLastUpdateTime < Time.deltaTime * 1.5f;
+		bool bWasShown = Time.time - mfLastUpdateTime < Time.deltaTime * 1.5f;
 		mfLastUpdateTime = Time.time;
 
-		if (lbWasShown && Input.GetMouseButtonDown(0) && !IsDisabled && guiTexture.HitTest(Input.mousePosition))
+		if (bWasShown && Input.GetMouseButtonDown(0) && !IsDisabled && guiTexture.HitTest(Input.mousePosition))
 			GetComponentInParent<GUIItemsManager>().OnSelectedEvent(this);
 	}
 

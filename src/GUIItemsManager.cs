@@ -60,8 +60,8 @@ public class GUIItemsManager : MonoBehaviour
 			return;
 		// Hidden items are included: a button shown later slides in when it appears.
 		mAnims = GetComponentsInChildren<MenuItemEntryAnim>(true);
-		foreach (MenuItemEntryAnim lAnim in mAnims)
-			lAnim.StartEntry(this);
+		foreach (MenuItemEntryAnim anim in mAnims)
+			anim.StartEntry(this);
 		// With no moving item the screen settles on the next frame.
 		Invoke("CheckItemsArrived", Time.deltaTime);
 	}
@@ -70,8 +70,8 @@ public class GUIItemsManager : MonoBehaviour
 	{
 		if (mAnims != null)
 		{
-			foreach (MenuItemEntryAnim lAnim in mAnims)
-				lAnim.StartExit();
+			foreach (MenuItemEntryAnim anim in mAnims)
+				anim.StartExit();
 		}
 		// Never ends at once: screens set userdata right after LoadScreen.
 		Invoke("CheckItemsArrived", Time.deltaTime);
@@ -87,9 +87,9 @@ public class GUIItemsManager : MonoBehaviour
 			return;
 		if (mAnims != null)
 		{
-			foreach (MenuItemEntryAnim lAnim in mAnims)
+			foreach (MenuItemEntryAnim anim in mAnims)
 			{
-				if (lAnim.gameObject.activeInHierarchy && !lAnim.IsArrived)
+				if (anim.gameObject.activeInHierarchy && !anim.IsArrived)
 					return;
 			}
 		}

@@ -193,7 +193,6 @@ public class InputManager : MonoBehaviour
 		// the projector follows the main ball only
 		ballHandler.SetProjectorPosition(null);
 		ballHandler.OnThrown();
-		EventManager.ActiveObjects.Add(gSplitBall);
 		return gSplitBall;
 	}
 	#endregion

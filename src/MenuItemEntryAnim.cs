@@ -15,7 +15,7 @@ public class MenuItemEntryAnim : MonoBehaviour
 	#region Private Members
 
 	// Time a whole move takes.
-	private const float mfMoveTime = 0.15f;
+	private float mfMoveTime = 0.15f;
 
 	private GUIItemsManager mManager;
 	private Vector3 mvStartPos;
@@ -57,15 +57,15 @@ public class MenuItemEntryAnim : MonoBehaviour
 		if (!mbIsMoving)
 			return;
 
-		Vector3 lvTarget = mbIsEntering ? _EndPos : mvStartPos;
+		Vector3 vTarget = mbIsEntering ? _EndPos : mvStartPos;
 		if (mfSpeed < 0f)
 		{
-			mfSpeed = Vector3.Distance(transform.position, lvTarget) / mfMoveTime;
+			mfSpeed = Vector3.Distance(transform.position, vTarget) / mfMoveTime;
 			return;
 		}
 
-		transform.position = Vector3.MoveTowards(transform.position, lvTarget, mfSpeed * Time.deltaTime);
-		if (transform.position == lvTarget)
+		transform.position = Vector3.MoveTowards(transform.position, vTarget, mfSpeed * Time.deltaTime);
+		if (transform.position == vTarget)
 		{
 			mbIsMoving = false;
 			mbIsArrived = true;

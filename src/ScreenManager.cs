@@ -40,9 +40,9 @@ public class ScreenManager : MonoBehaviour
 		if (mcurGUIItemsManager.meState == eGUI_ITEMS_MANAGER_STATE.ExitComplete)
 		{
 			Destroy(mcurGUIItemsManager.gameObject);
-			string lsName = msPendingScreen;
+			string sName = msPendingScreen;
 			msPendingScreen = null;
-			ShowScreen(lsName);
+			ShowScreen(sName);
 		}
 	}
 
@@ -62,12 +62,12 @@ public class ScreenManager : MonoBehaviour
 
 	void ShowScreen(string pName)
 	{
-		foreach (GameObject lgPrefab in _Screens)
+		foreach (GameObject gPrefab in _Screens)
 		{
-			if (lgPrefab.name == pName)
+			if (gPrefab.name == pName)
 			{
-				GameObject lgScreen = Instantiate(lgPrefab) as GameObject;
-				mcurGUIItemsManager = lgScreen.GetComponent<GUIItemsManager>();
+				GameObject gScreen = Instantiate(gPrefab) as GameObject;
+				mcurGUIItemsManager = gScreen.GetComponent<GUIItemsManager>();
 				mcurGUIItemsManager._screenManager = this;
 				return;
 			}

@@ -82,34 +82,31 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AHitPlacesAComboWhoseHoleGivesItsReward()
+		public void EachComboKindGivesItsRewardWhenItsHoleIsTapped()
 		{
-			Runner runner = Play.Boot(out _, Play.PrefsWith("PowerUp1", 1, "PopUpSeen_taponHole", 1));
+			Runner runner = Play.Boot(out _, Play.PrefsWith("PowerUp1", 3, "PopUpSeen_taponHole", 1));
 			runner.StartRound();
-			runner.Do(Play.Throw, "wait 2");
-			ComboObject combo = (ComboObject)Object.FindObjectOfType(typeof(ComboObject));
-			string hole = combo.transform.GetChild(0).name;
-			int points = int.Parse(hole.Substring(hole.LastIndexOf('_') + 1));
-			int tickets = ScoreManager.GetInsTnce().GetTotalTicket();
-			geComboType kind = combo._ecomboType;
-			int value = combo._ivalueToIncrease;
-
-			string shown = runner.Do("tap TapOnHole", "hole " + hole);
-			Assert.True(combo == null);
-			int score = ScoreManager.GetInsTnce().GetTotalScore();
-			switch (kind)
+			foreach (geComboType kind in new[] { geComboType.ExtraBall, geComboType.ExtraPoint, geComboType.Ticket })
 			{
-				case geComboType.Ticket:
-					Assert.Equal(tickets + value, ScoreManager.GetInsTnce().GetTotalTicket());
-					Assert.Equal(20 + points, score);
-					break;
-				case geComboType.ExtraPoint:
-					Assert.Equal(20 + points + value, score);
-					break;
-				default:
-					Assert.Equal(geComboType.ExtraBall, kind);
-					Assert.Contains("BallsLeft: 7", shown);
-					break;
+				ComboObject combo = null;
+				for (int i = 0; i < 6 && (combo == null || combo._ecomboType != kind); i++)
+				{
+					runner.Do(Play.Throw, "wait 2");
+					combo = (ComboObject)Object.FindObjectOfType(typeof(ComboObject));
+				}
+				Assert.Equal(kind, combo._ecomboType);
+				string hole = combo.transform.GetChild(0).name;
+				int points = int.Parse(hole.Substring(hole.LastIndexOf('_') + 1));
+				int value = combo._ivalueToIncrease;
+				int score = ScoreManager.GetInsTnce().GetTotalScore();
+				int tickets = ScoreManager.GetInsTnce().GetTotalTicket();
+				int balls = GameManager.instance.GetRemainingBall();
+
+				runner.Do("tap TapOnHole", "hole " + hole);
+				Assert.True(combo == null);
+				Assert.Equal(score + points + (kind == geComboType.ExtraPoint ? value : 0), ScoreManager.GetInsTnce().GetTotalScore());
+				Assert.Equal(tickets + (kind == geComboType.Ticket ? value : 0), ScoreManager.GetInsTnce().GetTotalTicket());
+				Assert.Equal(balls - (kind == geComboType.ExtraBall ? 0 : 1), GameManager.instance.GetRemainingBall());
 			}
 		}
 

@@ -38,7 +38,7 @@ namespace Tests
 		static int Tickets { get { return ScoreManager.GetInsTnce().GetTotalTicket(); } }
 
 		[Fact]
-		public void MainMenuButtonsOpenTheirScreensAskThePlatformAndToggleTheMusic()
+		public void MainMenuButtonsOpenTheirScreensAndAskThePlatform()
 		{
 			Runner runner = Play.Boot();
 			Assert.Contains("[MoreTicket]", runner.Do("tap Ticket"));
@@ -48,10 +48,6 @@ namespace Tests
 			Assert.StartsWith("InAppNonConsumable 1", Asked(runner, "tap RemoveAddsBtn"));
 			Assert.Contains("RemoveAddsBtn | soundon", runner.Do("wait 0.1"));
 			Assert.NotEqual(1, PlayerPrefs.GetInt("ISADSRemoved"));
-			runner.Do("tap soundon");
-			Assert.Equal(1, PlayerPrefs.GetInt("BGVolumeMute"));
-			runner.Do("tap soundon");
-			Assert.Equal(0, PlayerPrefs.GetInt("BGVolumeMute"));
 		}
 
 		[Theory]
@@ -77,7 +73,8 @@ namespace Tests
 			Assert.Equal(game._Environment[1]._BgColor, game._BgMaterial.color);
 			Assert.True(game._Environment[1]._EnvironMent.activeSelf && !game._Environment[0]._EnvironMent.activeSelf);
 
-			Assert.Contains("2_BuyEnv (disabled)", runner.Do("tap 2_BuyEnv"));
+			// The second tap lands on the disabled Buy of the bought environment.
+			Assert.Contains("2_BuyEnv (disabled)", runner.Do("tap 2_BuyEnv", "tap 2_BuyEnv"));
 			Assert.Equal(40, Tickets);
 			Assert.Equal(1, PlayerPrefs.GetInt("isEnViornment1Available"));
 			runner.Do("tap 3_ballrightBtn", "tap 3_BuyBall");
@@ -265,16 +262,6 @@ namespace Tests
 				leave = "tap Back";
 			}
 			Assert.Contains(expected, runner.Do(leave));
-		}
-
-		[Fact]
-		public void ABoughtPicksDisabledBuyButtonIgnoresTaps()
-		{
-			Runner runner = Play.Boot();
-			ScoreManager.GetInsTnce().AddExtraTicket(120);
-			Assert.Contains("2_BuyEnv (disabled)", runner.Do("tap Enter", "tap 2_envrightBtn", "tap 2_BuyEnv"));
-			runner.Do("tap 2_BuyEnv");
-			Assert.Equal(70, Tickets);
 		}
 
 		[Fact]

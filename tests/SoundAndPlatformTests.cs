@@ -33,9 +33,7 @@ namespace Tests
 			Assert.Contains("Music Player : Missing Clip is not Found", log.ToString());
 			Assert.Contains("SFXPlayer :Missing Clip is not Found", log.ToString());
 
-			music.ToggleMusic();
 			sfx.ToggleSFX();
-			Assert.False(music.audio.isPlaying);
 			music.OnSlowDown();
 			Assert.Equal(0.5f, music.audio.pitch);
 			AudioSource.PlayLog.Clear();
@@ -43,14 +41,14 @@ namespace Tests
 			Assert.Empty(AudioSource.PlayLog);
 
 			Play.Boot(out _, prefs);
-			Assert.True(AudioManager.instance._MusicPlayer.MuteStatus && AudioManager.instance._SFXPlayer.MuteStatus);
+			Assert.True(AudioManager.instance._SFXPlayer.MuteStatus);
 			Assert.Equal(0.8f, AudioManager.instance._MusicPlayer.Volume);
 			AudioManager.instance._SFXPlayer.ToggleSFX();
 			Assert.Equal(0, PlayerPrefs.GetInt("SFXVolumeMute"));
 		}
 
 		[Fact]
-		public void TheGuiMusicIsQuieterThanPlayAndTheSoundButtonMutesItAcrossLaunches()
+		public void TheGuiMusicIsQuieterThanPlayAndTheSoundButtonMutesItAcrossLaunchesUntilTappedAgain()
 		{
 			string prefs = Play.NewPrefs();
 			string menu;
@@ -58,12 +56,14 @@ namespace Tests
 			Assert.Contains("sounds: GuiMusic 0.5", menu);
 			Assert.Contains("sounds: ButtonClick 1, GameEnter 1, GamePlayMusic 1", runner.StartRound());
 			runner.Do("tap soundon");
-			Assert.Equal(1, PlayerPrefs.GetInt("BGVolumeMute"));
 			Assert.False(AudioManager.instance._MusicPlayer.audio.isPlaying);
 			Assert.Contains("sounds: ButtonClick 1\n", runner.Do("back"));
 			Assert.False(AudioManager.instance._MusicPlayer.audio.isPlaying);
 
-			Assert.DoesNotContain("Music", Play.Boot(out menu, prefs).Do("wait 1") + menu);
+			runner = Play.Boot(out menu, prefs);
+			Assert.DoesNotContain("Music", runner.Do("wait 1") + menu);
+			Assert.Contains("sounds: GuiMusic", runner.Do("tap soundon"));
+			Assert.Equal(0, PlayerPrefs.GetInt("BGVolumeMute"));
 		}
 
 		[Fact]

@@ -9,10 +9,9 @@ namespace UnityEngine
 	public sealed class GUITexture : GUIElement
 	{
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
 		// A rect centred at the position, sized by the scale, both in screen fractions.
-		public bool HitTest(Vector3 screenPosition, Camera camera = null)
+		public bool HitTest(Vector3 screenPosition)
 		{
 			if (!enabled || !gameObject.activeInHierarchy)
 				return false;
@@ -29,20 +28,10 @@ namespace UnityEngine
 		public int fontSize;
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	// A blank placeholder.
-	public sealed class Texture2D : Texture
-	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-	}
+	public sealed class Texture2D : Texture { }
 
 	public sealed class Material : Object
 	{
@@ -65,8 +54,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public float time;
-		public bool loop;
-		public bool mute;
 		bool mPlaying;
 		public bool isPlaying { get { return mPlaying; } }
 

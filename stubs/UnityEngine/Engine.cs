@@ -25,7 +25,7 @@ namespace UnityEngine
 		public static List<string> Errors = new List<string>();
 
 		class InvokeEntry { public MonoBehaviour Target; public string Method; public float Due; public float Rate; }
-		class Routine { public MonoBehaviour Owner; public IEnumerator Body; public float WaitUntil; }
+		class Routine { public MonoBehaviour Owner; public IEnumerator Body; }
 
 		#region Host
 		public static void RegisterLevel(string name, Action build) { sLevels[name] = build; }
@@ -219,12 +219,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			Routine r = new Routine { Owner = owner, Body = routine };
 			sRoutines.Add(r);
 			Advance(r);
-			return new Coroutine();
 		}
 
 		static void RunRoutines()
@@ -233,12 +232,12 @@ namespace UnityEngine
 			{
 				if (r.Owner == null || !r.Owner.gameObject.activeInHierarchy)
 					sRoutines.Remove(r);
-				else if (Time.time + 1e-4f >= r.WaitUntil)
+				else
 					Advance(r);
 			}
 		}
 
-		// Runs to the next yield: null and WaitForEndOfFrame wait a frame, WaitForSeconds its time.
+		// Runs to the next yield: null and WaitForEndOfFrame wait a frame.
 		static void Advance(Routine r)
 		{
 			bool more;
@@ -251,8 +250,6 @@ namespace UnityEngine
 			}
 			if (!more)
 				sRoutines.Remove(r);
-			else
-				r.WaitUntil = r.Body.Current is WaitForSeconds ? Time.time + ((WaitForSeconds)r.Body.Current).mSeconds : 0f;
 		}
 		#endregion
 
@@ -374,8 +371,8 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Public and [SerializeField] fields are copied, as the engine serializes them; the engine's own
-		// components copy all their state.
+		// Public fields are copied, as the engine serializes them; the engine's own components copy all
+		// their state.
 		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Object); t = t.BaseType)
@@ -384,7 +381,7 @@ namespace UnityEngine
 					if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))
 						continue;
 					bool engineType = t.Assembly == typeof(Engine).Assembly;
-					if (!f.IsPublic && !engineType && f.GetCustomAttribute<SerializeField>() == null)
+					if (!f.IsPublic && !engineType)
 						continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
@@ -427,12 +424,5 @@ namespace UnityEngine
 		#endregion
 	}
 
-	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float mSeconds;
-		public WaitForSeconds(float seconds) { mSeconds = seconds; }
-	}
+	public sealed class WaitForEndOfFrame { }
 }

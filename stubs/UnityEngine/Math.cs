@@ -134,14 +134,12 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = (float)System.Math.PI / 180f;
 		public const float Rad2Deg = 180f / (float)System.Math.PI;
-		public const float Infinity = float.PositiveInfinity;
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)System.Math.Sqrt(f); }
 		public static float Sin(float f) { return (float)System.Math.Sin(f); }
 		public static float Cos(float f) { return (float)System.Math.Cos(f); }
 		public static float Tan(float f) { return (float)System.Math.Tan(f); }
 		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
 		public static float MoveTowards(float current, float target, float maxDelta)

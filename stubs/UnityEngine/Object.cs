@@ -92,12 +92,11 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
-		public Component GetComponent(Type type)
+		public T GetComponent<T>() where T : class
 		{
 			foreach (Component c in mComponents)
-				if (!c.mDestroyed && type.IsInstanceOfType(c))
-					return c;
+				if (!c.mDestroyed && c is T)
+					return c as T;
 			return null;
 		}
 		public T[] GetComponents<T>() where T : class
@@ -107,11 +106,6 @@ namespace UnityEngine
 				if (!c.mDestroyed && c is T)
 					list.Add(c as T);
 			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>() where T : class
-		{
-			T[] all = GetComponentsInChildren<T>(false);
-			return all.Length > 0 ? all[0] : null;
 		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 		{
@@ -157,9 +151,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 		{
 			return gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -186,11 +177,11 @@ namespace UnityEngine
 		{
 			Engine.AddInvoke(this, methodName, time, repeatRate);
 		}
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public sealed class Transform : Component
 	{
@@ -237,14 +228,11 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
 		{
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * Quaternion.Euler(eulerAngles);
-			else
-				rotation = Quaternion.Euler(eulerAngles) * rotation;
+			localRotation = localRotation * Quaternion.Euler(eulerAngles);
 		}
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
+		public void Translate(Vector3 translation)
 		{
-			position = position + (relativeTo == Space.Self ? rotation * translation : translation);
+			position = position + rotation * translation;
 		}
 	}
 }

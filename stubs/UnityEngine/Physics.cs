@@ -43,7 +43,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public static class Physics
@@ -100,7 +99,7 @@ namespace UnityEngine
 			sTouching = now;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
@@ -114,7 +113,7 @@ namespace UnityEngine
 				float t = -b - Mathf.Sqrt(disc);
 				if (t < 0f)
 					t = -b + Mathf.Sqrt(disc);
-				if (t < 0f || t > maxDistance || (found && t >= hitInfo.distance))
+				if (t < 0f || (found && t >= hitInfo.distance))
 					continue;
 				found = true;
 				hitInfo.collider = c;

@@ -22,13 +22,7 @@ namespace UnityEngine
 		public static int height { get { return 480; } }
 	}
 
-	public enum KeyCode
-	{
-		None, Backspace, Tab, Return, Escape, Space, Menu,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0
-	}
+	public enum KeyCode { Escape, R }
 
 	// What the host feeds takes effect for the next frame.
 	public static class Input
@@ -152,6 +146,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }
