@@ -181,10 +181,14 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				string text = target.GetType().Name + "." + name + ": " + e.InnerException;
-				Errors.Add(text);
-				Console.Error.WriteLine(text);
+				Report(target.GetType().Name + "." + name + ": " + e.InnerException);
 			}
+		}
+
+		static void Report(string error)
+		{
+			Errors.Add(error);
+			Console.Error.WriteLine(error);
 		}
 
 		internal static void SendToObject(GameObject go, string name, object arg)
@@ -209,7 +213,7 @@ namespace UnityEngine
 					sInvokes.Remove(entry);
 					continue;
 				}
-				if (entry.Due > Time.time + 1e-4f || !sInvokes.Contains(entry))
+				if (!IsDue(entry.Due) || !sInvokes.Contains(entry))
 					continue;
 				if (entry.Rate < 0f)
 					sInvokes.Remove(entry);
@@ -218,6 +222,9 @@ namespace UnityEngine
 				Send(entry.Target, entry.Method);
 			}
 		}
+
+		// Times are whole frames apart, so a small tolerance absorbs float error.
+		static bool IsDue(float time) { return time <= Time.time + 1e-4f; }
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -244,8 +251,7 @@ namespace UnityEngine
 			try { more = r.Body.MoveNext(); }
 			catch (Exception e)
 			{
-				Errors.Add(e.ToString());
-				Console.Error.WriteLine(e);
+				Report(e.ToString());
 				more = false;
 			}
 			if (!more)
@@ -267,7 +273,7 @@ namespace UnityEngine
 		static void EndOfFrame()
 		{
 			foreach (KeyValuePair<Object, float> d in sDelayed.ToArray())
-				if (d.Value <= Time.time + 1e-4f)
+				if (IsDue(d.Value))
 				{
 					sDelayed.Remove(d);
 					sToDestroy.Add(d.Key);

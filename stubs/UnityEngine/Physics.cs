@@ -89,12 +89,12 @@ namespace UnityEngine
 						now.Add(new KeyValuePair<Collider, Collider>(a, b));
 				}
 			}
+			// Destruction waits for the end of the frame, so every collider here is still alive.
 			foreach (KeyValuePair<Collider, Collider> pair in now)
-				if (!sTouching.Contains(pair) && pair.Key && pair.Value)
+				if (!sTouching.Contains(pair))
 				{
 					Engine.SendToObject(pair.Key.gameObject, "OnTriggerEnter", pair.Value);
-					if (pair.Value && pair.Key)
-						Engine.SendToObject(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
+					Engine.SendToObject(pair.Value.gameObject, "OnTriggerEnter", pair.Key);
 				}
 			sTouching = now;
 		}
