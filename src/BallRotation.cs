@@ -34,13 +34,13 @@ public class BallRotation : MonoBehaviour
             // The two checks turn the spin around near 0 and 360 degrees, giving a rocking motion
             // within that range.
             transform.Rotate(Vector3.forward * Time.deltaTime * miRotationSpeed, Space.Self);
-            // eulerAngles.z is read back as 0 to 360, so a step crossing 0 wraps near 360 and
-            // meets the first check.
-            if (this.transform.eulerAngles.z >= 359)
+            // eulerAngles.z is read back as 0 to 360, so each check looks at where the next step
+            // would land and turns before a step crosses 0 or 360.
+            if (this.transform.eulerAngles.z + Time.deltaTime * miRotationSpeed >= 359)
             {
                 miRotationSpeed = -_RotationSpeed;
             }
-            if (this.transform.eulerAngles.z <= 1)
+            if (this.transform.eulerAngles.z + Time.deltaTime * miRotationSpeed <= 1)
             {
                 miRotationSpeed = _RotationSpeed;
             }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class MonsterEyeMoveMent : MonoBehaviour {
@@ -45,15 +46,15 @@ public class MonsterEyeMoveMent : MonoBehaviour {
 
     //Custom Functions
 
-    public void ChangeOffSet(float PtargetOffset,float pfspeed)
+    public IEnumerator ChangeOffSet(float PtargetOffset,float pfspeed)
     {
-        // This loop runs within one frame with no yield, so the offset jumps to the target; a
-        // speed of zero never reaches it.
+        // One step a frame, as AddMoveMent's moves do; a speed of zero never reaches the target.
         while (_mMyMaterial.mainTextureOffset.x != PtargetOffset)
         {
             Vector2 offset = _mMyMaterial.mainTextureOffset;
             offset.x = Mathf.MoveTowards(offset.x, PtargetOffset, pfspeed);
             _mMyMaterial.mainTextureOffset = offset;
+            yield return new WaitForEndOfFrame();
         }
        
         isCalled = true;

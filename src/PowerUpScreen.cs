@@ -172,9 +172,13 @@ public class PowerUpScreen : GUIItemsManager
 				break;
 
 			case gePowerUpType.tapHole:
-				minputmanager.GetBall().GetComponent<BallHandler>().AddPowerUp(gePowerUpType.tapHole);
-				// Tap on hole also switches input into tap-on-hole mode.
-				minputmanager.SetInputStatus(geInputStatus.tapOnhole);
+				// Like split ball, with no ball the ball call is skipped and the counter still drops.
+				if(minputmanager.GetBall() != null)
+				{
+					minputmanager.GetBall().GetComponent<BallHandler>().AddPowerUp(gePowerUpType.tapHole);
+					// Tap on hole also switches input into tap-on-hole mode.
+					minputmanager.SetInputStatus(geInputStatus.tapOnhole);
+				}
 				mPowerUpManager.UpdatePowerUpCounter(gePowerUpType.tapHole,-1);
 				break;
 		}

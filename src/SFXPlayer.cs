@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,7 +10,7 @@ public class SFXPlayer : MonoBehaviour
 	#region Private Members
 	private bool mbMute;
 	private bool mbSlowDown;
-	private float mfTime;
+	private Dictionary<AudioSource, float> mdTime = new Dictionary<AudioSource, float>();
 	#endregion
 
 	#region Public Members
@@ -166,9 +167,9 @@ public class SFXPlayer : MonoBehaviour
 		AudioSource[] l_aAllOtherSounds = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 		foreach (AudioSource l_aSound in l_aAllOtherSounds)
 		{
-			// mfTime is overwritten on each pass, so only the last source's time is kept.
-			mfTime = l_aSound.time;
-			audio.Stop();
+			// Each source's time is kept for its resume.
+			mdTime[l_aSound] = l_aSound.time;
+			l_aSound.Stop();
 		}
 	}
 	
@@ -177,8 +178,8 @@ public class SFXPlayer : MonoBehaviour
 		AudioSource[] l_aAllOtherSounds = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
 		foreach (AudioSource l_aSound in l_aAllOtherSounds)
 		{
-			audio.Play();
-			l_aSound.time = mfTime;
+			l_aSound.Play();
+			l_aSound.time = mdTime.GetValueOrDefault(l_aSound);
 		}
 		
 	}

@@ -61,9 +61,7 @@ public class UpdownMovement : MonoBehaviour {
             case geMovementType.down:
                 if (transform.position.y > mfDownMovementLimit)
                 {
-                    // Downward speed is a fixed 0.5 units per second and ignores _moveMentSpeed,
-                    // so the two directions can run at different rates.
-                    this.transform.Translate(-transform.up* 0.5f * Time.deltaTime);
+                    this.transform.Translate(-transform.up* _moveMentSpeed * Time.deltaTime);
                 }
                 else
                 {

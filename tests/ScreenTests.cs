@@ -205,6 +205,17 @@ namespace Tests
 				Assert.NotEqual(before[i], after[i]);
 			Assert.Equal(2, glow.Count);
 
+			// A wheel turning three degrees a frame rocks back at the ends instead of wrapping round.
+			BallRotation wheel = spinners.First(s => s._IsEnvironMentRotation && s.gameObject.activeInHierarchy);
+			wheel._RotationSpeed = wheel.miRotationSpeed = 90;
+			float last = wheel.transform.eulerAngles.z;
+			for (int i = 0; i < 300; i++)
+			{
+				runner.Run(1f / 30f);
+				Assert.InRange(Mathf.Abs(wheel.transform.eulerAngles.z - last), 0f, 180f);
+				last = wheel.transform.eulerAngles.z;
+			}
+
 			Camera camera = InputManager.instance._UserCamera;
 			runner.Do("tap Enter");
 			Assert.Equal(camera.GetComponent<CameraMoveMent>()._CameraPosAfterFirstGate, camera.transform.position);

@@ -40,6 +40,15 @@ namespace Tests
 			sfx.PlaySound("ButtonClick");
 			Assert.Empty(AudioSource.PlayLog);
 
+			// A pause stops every source and a resume plays each from its own time.
+			music.audio.time = 12f;
+			sfx.audio.time = 3f;
+			sfx.GamePaused();
+			Assert.False(music.audio.isPlaying);
+			sfx.GameResumed();
+			Assert.True(music.audio.isPlaying);
+			Assert.Equal(new[] { 12f, 3f }, new[] { music.audio.time, sfx.audio.time });
+
 			Play.Boot(out _, prefs);
 			Assert.True(AudioManager.instance._SFXPlayer.MuteStatus);
 			Assert.Equal(0.8f, AudioManager.instance._MusicPlayer.Volume);
