@@ -61,7 +61,7 @@ public class AddPowerUpScreen : GUIItemsManager
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads, string.Empty, null);
 		//get the instance of PowerUpsManager
 		mPowerUpManager = PowerUpsManager.instance;
-		mScoreManager	= ScoreManager.GetInsTnce();
+		mScoreManager	= ScoreManager.GetInstance();
 	}
 
 	// Use this for initialization

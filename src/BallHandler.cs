@@ -92,7 +92,7 @@ public class BallHandler : MonoBehaviour
 	private void EnterHole(Collider pHole)
 	{
 		string sHoleName = pHole.name;
-		ScoreManager.GetInsTnce().AddScore(int.Parse(sHoleName.Substring(sHoleName.LastIndexOf('_') + 1)));
+		ScoreManager.GetInstance().AddScore(int.Parse(sHoleName.Substring(sHoleName.LastIndexOf('_') + 1)));
 		mbIsScored = true;
 
 		// A combo on this hole gives its reward
@@ -104,13 +104,13 @@ public class BallHandler : MonoBehaviour
 				switch (combo._ecomboType)
 				{
 					case geComboType.Ticket:
-						ScoreManager.GetInsTnce().AddExtraTicket(combo._ivalueToIncrease);
+						ScoreManager.GetInstance().AddExtraTicket(combo._ivalueToIncrease);
 						break;
 					case geComboType.ExtraBall:
 						GameManager.instance.ChangeBallCountingCondition();
 						break;
 					case geComboType.ExtraPoint:
-						ScoreManager.GetInsTnce().AddScore(combo._ivalueToIncrease);
+						ScoreManager.GetInstance().AddScore(combo._ivalueToIncrease);
 						break;
 				}
 				Destroy(combo.gameObject);
@@ -150,9 +150,9 @@ public class BallHandler : MonoBehaviour
 		}
 
 		if (bIsAnyScored)
-			ScoreManager.GetInsTnce().AddHit();
+			ScoreManager.GetInstance().AddHit();
 		else
-			ScoreManager.GetInsTnce().ResetHit();
+			ScoreManager.GetInstance().ResetHit();
 		inputManager.SetInputStatus(geInputStatus.resetCamera);
 		inputManager.AssignTextValue();
 	}

@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour {
 
 	private GameObject comboObject;	// To generate combo
 	private geGameMode megameMode;	//Current game mode Enum variable
-	private Vector3 mVTapPodition;  // For influencing force according to Tap
+	private Vector3 mVTapPosition;  // For influencing force according to Tap
 
 	// scripts references
 	private InputManager minputManager;
@@ -86,8 +86,8 @@ public class GameManager : MonoBehaviour {
 		}
 		#endregion
 
-		InitalizeDataFromDeviceFirstTime();
-        SeTEnvironMentCondition();
+		InitializeDataFromDevice();
+        SetEnvironmentCondition();
 
         CashPlayHandler.Instance.Initialize(false);
 	}
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour {
 		_HighestScoreCamera.gameObject.SetActive(false);
         _RemainingBallCamera.gameObject.SetActive(false);
 
-        ScoreManager.GetInsTnce().CalculateTicket();
+        ScoreManager.GetInstance().CalculateTicket();
 		
         if (minputManager != null)
 		{
@@ -186,7 +186,7 @@ public class GameManager : MonoBehaviour {
 		}
 		
 		mguiManager._GuiState = GUIManager.GuiState.GameOver;
-		mscoreManager.ChkForHeighestScore();
+		mscoreManager.ChkForHighestScore();
 		switch (megameMode)
 		{
 			case geGameMode.classic:
@@ -257,7 +257,7 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 
-	public void ActivatingEnvironMent(int pSelectedEnvNo)
+	public void ActivatingEnvironment(int pSelectedEnvNo)
 	{
 		switch (pSelectedEnvNo)
 		{
@@ -335,9 +335,9 @@ public class GameManager : MonoBehaviour {
 		mbIsBallCountingIncrease = false;
 	}
 
-	public void BallGenerartor()
+	public void BallGenerator()
 	{
-		PopupManger.instance.CleareList();
+		PopupManger.instance.ClearList();
 		if (minputManager.GetBall() != null)
 			Destroy(minputManager.GetBall());
 		if (mgComboIcon != null)
@@ -352,7 +352,7 @@ public class GameManager : MonoBehaviour {
 			GameObject ball = Instantiate(_BallPrefab, _BallPrefab.transform.position, rot) as GameObject;
 			EventManager.ActiveObjects.Add(ball); 
             minputManager.AssignBallRef(ball);
-			GenerateCombo(ScoreManager.GetInsTnce().GetContinuousHit());
+			GenerateCombo(ScoreManager.GetInstance().GetContinuousHit());
             InputManager.instance.AssignTextValue();
             LoadPowerUpScreen();
         }
@@ -470,21 +470,21 @@ public class GameManager : MonoBehaviour {
     //Thish method will set tap position to keep track of swipe tap position. That is, where is user tapping on Screen
 	public void SetTapPosition(Vector3 ptappos)
 	{
-        mVTapPodition = ptappos;
+        mVTapPosition = ptappos;
 	}
 
     //thish method will get the tap position where user tapping on Screen
 	public Vector3 GetTapPosition()
 	{
-        return mVTapPodition;
+        return mVTapPosition;
 	}
 
 	#endregion
 
 
-	#region EnVironMentSetting
+	#region EnvironmentSetting
 	// To read data from device if pisFromDevice, otherwise to update data in device
-	public string UpdateStringDataInDevice(string pkey,string pid,bool pisFromDevice)
+	public string UpdateStringDataInDevice(string pkey,string pvalue,bool pisFromDevice)
 	{
         if (pisFromDevice)
         {
@@ -492,12 +492,12 @@ public class GameManager : MonoBehaviour {
         }
         else
         {
-            PlayerPrefs.SetString(pkey, pid);
+            PlayerPrefs.SetString(pkey, pvalue);
             return string.Empty;
         }
 	}
 
-	public int UpdateIntDataInDevice(string pkey,int pid,bool pisFromDevice)
+	public int UpdateIntDataInDevice(string pkey,int pvalue,bool pisFromDevice)
 	{
         if (pisFromDevice)
         {
@@ -505,12 +505,12 @@ public class GameManager : MonoBehaviour {
         }
         else
         {
-            PlayerPrefs.SetInt(pkey, pid);
+            PlayerPrefs.SetInt(pkey, pvalue);
             return 0;
         }
 	}
 
-	public float UpdateFloatDataInDevice(string pkey,float pid,bool pisFromDevice)
+	public float UpdateFloatDataInDevice(string pkey,float pvalue,bool pisFromDevice)
 	{
         if (pisFromDevice)
         {
@@ -518,13 +518,13 @@ public class GameManager : MonoBehaviour {
         }
         else
         {
-            PlayerPrefs.SetFloat(pkey, pid);
+            PlayerPrefs.SetFloat(pkey, pvalue);
             return 0f;
         }
 	} 
 
 
-	public void SeTEnvironMentCondition()
+	public void SetEnvironmentCondition()
 	{
 		for (int pienv = 0; pienv < _Environment.Length; pienv++)
 		{
@@ -573,7 +573,7 @@ public class GameManager : MonoBehaviour {
 	{
 		if (GameMode == geGameMode.CashPlay)
 		{
-			ActivatingEnvironMent(0);
+			ActivatingEnvironment(0);
 			ChangeBgColor(0);
 			_BallMaterial.mainTexture = _Ball[0]._BallTexture;
 		}
@@ -585,7 +585,7 @@ public class GameManager : MonoBehaviour {
 
 	public void SaveFirstTimeData()
 	{
-		#region EnViornment Setting
+		#region Environment Setting
 		for (int pienv = 0; pienv < _Environment.Length; pienv++)
 		{
 			if (_Environment[pienv]._IsAvailable)
@@ -618,7 +618,7 @@ public class GameManager : MonoBehaviour {
 		#endregion		
 	}
 
-	public void InitalizeDataFromDeviceFirstTime()
+	public void InitializeDataFromDevice()
 	{
 		#region SoundSetting
 		// remove Adds
@@ -679,7 +679,7 @@ public class GameManager : MonoBehaviour {
 
 
 	#region RATING_Method
-	public Texture2D SelectNotiFication()
+	public Texture2D SelectNotification()
 	{
 		if(_NotificationList.Count == 0)
 			return null;

@@ -56,7 +56,7 @@ public class GameOverScreen : GUIItemsManager
 	/* ************************************************************************************************	*/
 	private void Awake()
 	{
-		mScoreManager = ScoreManager.GetInsTnce();
+		mScoreManager = ScoreManager.GetInstance();
 
 		ExternalInterfaceHandler.Instance.ExternalBackGroundAds = eEXTERNAL_BackGround_FullAds.Activate;
 		// "3" is the same argument GamePlayScreen.ShowFullads sends for the game-over ad.
@@ -82,7 +82,7 @@ public class GameOverScreen : GUIItemsManager
 		AudioManager.instance.SoundStatefunction(AudioManager.esoundstateInGame.gui);
 
 		//assign the notification value.
-		_Notification.texture = GameManager.instance.SelectNotiFication();
+		_Notification.texture = GameManager.instance.SelectNotification();
 
 		//Check for High Score Condition
 		if(mScoreManager.GetHighestScoreCondition())

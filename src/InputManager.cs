@@ -55,7 +55,7 @@ public class InputManager : MonoBehaviour
 				if (IsInPlay())
 				{
 					meInputStatus = geInputStatus.idle;
-					GameManager.instance.BallGenerartor();
+					GameManager.instance.BallGenerator();
 				}
 				break;
 
@@ -233,8 +233,8 @@ public class InputManager : MonoBehaviour
 
 	public void AssignTextValue()
 	{
-		mgScoreText.GetComponent<GUIText>().text = ScoreManager.GetInsTnce().GetTotalScore().ToString();
-		mgHighestScoreText.GetComponent<GUIText>().text = ScoreManager.GetInsTnce().GetHighestScore().ToString();
+		mgScoreText.GetComponent<GUIText>().text = ScoreManager.GetInstance().GetTotalScore().ToString();
+		mgHighestScoreText.GetComponent<GUIText>().text = ScoreManager.GetInstance().GetHighestScore().ToString();
 		mgRemainingBallText.GetComponent<GUIText>().text = GameManager.instance.GetRemainingBall().ToString();
 	}
 	#endregion

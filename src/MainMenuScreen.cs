@@ -95,7 +95,7 @@ public class MainMenuScreen : GUIItemsManager {
         ChkRemoveAdsStatus();
 
 		// Must be fetched before the ticket text below reads GetTotalTicket.
-		mScoreManager	  = ScoreManager.GetInsTnce();
+		mScoreManager	  = ScoreManager.GetInstance();
 
 		Init();
 

@@ -34,7 +34,7 @@ public class MoreTicketScreen : GUIItemsManager {
             _Description[i].text = mgameManager._MoreTicket[i]._NoOfTicket + " Tickets";
         }
 
-        mScoremanager = ScoreManager.GetInsTnce();
+        mScoremanager = ScoreManager.GetInstance();
         AssignText();
 
 	}

@@ -63,7 +63,7 @@ public class PopupManger : MonoBehaviour
 	}
 
 	// A new ball: the popups still up close and the popup sub-screen goes back to Empty
-	public void CleareList()
+	public void ClearList()
 	{
 		bool bIsAnyUp = false;
 		foreach (GameObject gPopUp in mlstPopUps)

@@ -44,7 +44,7 @@ public class PreferenceSelection : GUIItemsManager
         // Both managers must be fetched before AssignText, because it indexes the environment and
         // ball arrays by the current numbers.
         mGameManager = GameManager.instance;
-        mScoreManager = ScoreManager.GetInsTnce();
+        mScoreManager = ScoreManager.GetInstance();
         AssignText();
         ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_Banner_Top_Ads, string.Empty, null);
        
@@ -55,7 +55,7 @@ public class PreferenceSelection : GUIItemsManager
     {
         Init();
      
-        ChKenvironMentLockingCondition();
+        ChkLockingCondition();
 
         // Arrows at either end are hidden on entry so the index cannot step out of range. With a
         // single entry, index 0 is both first and last, so both arrows hide.
@@ -109,7 +109,7 @@ public class PreferenceSelection : GUIItemsManager
                 // and leave 0. With fewer, the player goes to MoreTicket instead.
                 if (mScoreManager.GetTotalTicket() >= mGameManager._Environment[mGameManager._EnVironmentNo]._PurChasingCost)
                 {
-                    BuyEnvironMent();
+                    BuyEnvironment();
                     AudioManager.instance.OnSuccessPurchase();
                 }
                 else
@@ -164,7 +164,7 @@ public class PreferenceSelection : GUIItemsManager
                 if (mGameManager._BallNo > 0)
                     _BallLeftBtn.gameObject.SetActive(true);
                 AudioManager.instance.NormalButtonSoundEvent();
-                ChKenvironMentLockingCondition();
+                ChkLockingCondition();
                 AssignText();
                 ChkPostEntryAnimation();
                 mGameManager.AssignBallMaterial();
@@ -183,7 +183,7 @@ public class PreferenceSelection : GUIItemsManager
                 if (mGameManager._BallNo == 0)
                     _BallLeftBtn.gameObject.SetActive(false);
                 AudioManager.instance.NormalButtonSoundEvent();
-                ChKenvironMentLockingCondition();
+                ChkLockingCondition();
                 AssignText();
                 ChkPostEntryAnimation();
                 mGameManager.AssignBallMaterial();
@@ -193,7 +193,7 @@ public class PreferenceSelection : GUIItemsManager
             {
 
                 // The background colour changes only when the index actually moves, but
-                // ActivatingEnvironMent runs on every press.
+                // ActivatingEnvironment runs on every press.
                 if (mGameManager._EnVironmentNo < mGameManager._Environment.Length - 1)
                 {
                     mGameManager._EnVironmentNo = mGameManager._EnVironmentNo + 1;
@@ -205,8 +205,8 @@ public class PreferenceSelection : GUIItemsManager
                 if (mGameManager._EnVironmentNo > 0)
                     _EnvironmentLeftBtn.gameObject.SetActive(true);
                 AudioManager.instance.NormalButtonSoundEvent();
-                mGameManager.ActivatingEnvironMent(mGameManager._EnVironmentNo);
-                ChKenvironMentLockingCondition();
+                mGameManager.ActivatingEnvironment(mGameManager._EnVironmentNo);
+                ChkLockingCondition();
                 AssignText();
                 ChkPostEntryAnimation();
             }
@@ -225,8 +225,8 @@ public class PreferenceSelection : GUIItemsManager
                 if (mGameManager._EnVironmentNo == 0)
                     _EnvironmentLeftBtn.gameObject.SetActive(false);
                 AudioManager.instance.NormalButtonSoundEvent();
-                mGameManager.ActivatingEnvironMent(mGameManager._EnVironmentNo);
-                ChKenvironMentLockingCondition();
+                mGameManager.ActivatingEnvironment(mGameManager._EnVironmentNo);
+                ChkLockingCondition();
                 AssignText();
                 ChkPostEntryAnimation();
             }
@@ -261,7 +261,7 @@ public class PreferenceSelection : GUIItemsManager
     /// lock and an enabled buy button with _BuyTexture. An unlocked pick disables its buy button
     /// and shows _AvailableTexture. The information text shows whenever either pick is locked.
     /// </summary>
-    public void ChKenvironMentLockingCondition()
+    public void ChkLockingCondition()
     {
         if (mGameManager._Environment[mGameManager._EnVironmentNo]._IsAvailable && mGameManager._Ball[mGameManager._BallNo]._IsAvailble)
         {
@@ -339,23 +339,23 @@ public class PreferenceSelection : GUIItemsManager
     /// example under "isEnViornment2Available" = 1 for environment 2, before the in-memory flag and
     /// the UI are updated.
     /// </summary>
-    public void BuyEnvironMent()
+    public void BuyEnvironment()
     {
         mScoreManager.AddExtraTicket(-mGameManager._Environment[mGameManager._EnVironmentNo]._PurChasingCost);
         mGameManager.UpdateIntDataInDevice("isEnViornment" + mGameManager._EnVironmentNo + "Available",1,false);
         mGameManager._Environment[mGameManager._EnVironmentNo]._IsAvailable = true;
-        ChKenvironMentLockingCondition();
+        ChkLockingCondition();
         AssignText();
     }
     /// <summary>
-    /// Same order and precondition as BuyEnvironMent. For ball 3 the key is "isBall3Available".
+    /// Same order and precondition as BuyEnvironment. For ball 3 the key is "isBall3Available".
     /// </summary>
     public void BuyBall()
     {
         mScoreManager.AddExtraTicket(-mGameManager._Ball[mGameManager._BallNo]._BallCost);
         mGameManager.UpdateIntDataInDevice("isBall" + mGameManager._BallNo + "Available", 1,false);
         mGameManager._Ball[mGameManager._BallNo]._IsAvailble = true;
-        ChKenvironMentLockingCondition();
+        ChkLockingCondition();
         AssignText();
     }
 

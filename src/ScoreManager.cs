@@ -21,7 +21,7 @@ public class ScoreManager : MonoBehaviour
 		EventManager.GameStart += GameStart;
 	}
 
-	public static ScoreManager GetInsTnce()
+	public static ScoreManager GetInstance()
 	{
 		return mInstance;
 	}
@@ -51,7 +51,7 @@ public class ScoreManager : MonoBehaviour
 	}
 
 	// A round above the best becomes the best
-	public void ChkForHeighestScore()
+	public void ChkForHighestScore()
 	{
 		if (miTotalScore > GetHighestScore())
 		{

@@ -62,10 +62,10 @@ public class SettingsScreenScript : GUIItemsManager
 
     void SetMicButtonStatus()
     {
-        bool bIsoff = ExternalInterfaceHandler.Instance.IsMicOn;
+        bool bIsMicOn = ExternalInterfaceHandler.Instance.IsMicOn;
 
         // Exactly one of the two opt-out buttons is visible at any time.
-        if (bIsoff)
+        if (bIsMicOn)
         {
             _OptOutOff.gameObject.SetActive(true);
             _OptOutOn.gameObject.SetActive(false);

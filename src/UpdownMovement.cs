@@ -20,7 +20,7 @@ public class UpdownMovement : MonoBehaviour {
     public float _UpMovmentLimit;
     public float _DownMovementLimit;
     public float _moveMentSpeed;
-    private float mfUpMovmentLimit;
+    private float mfUpMovementLimit;
     private float mfDownMovementLimit;
 
     #endregion
@@ -34,7 +34,7 @@ public class UpdownMovement : MonoBehaviour {
     {
         // The limits are fixed from the start height, so moving the object later does not shift
         // the range.
-        mfUpMovmentLimit = this.transform.position.y + _UpMovmentLimit;
+        mfUpMovementLimit = this.transform.position.y + _UpMovmentLimit;
         mfDownMovementLimit = this.transform.position.y - _DownMovementLimit;
        
     }
@@ -45,7 +45,7 @@ public class UpdownMovement : MonoBehaviour {
         switch (_movementType)
         {
             case geMovementType.up:
-                if (transform.position.y < mfUpMovmentLimit)
+                if (transform.position.y < mfUpMovementLimit)
                 {
                     // Translate uses local space by default, so transform.up is applied relative
                     // to the object's rotation.

@@ -51,15 +51,15 @@ namespace Tests
 			Runner runner = Play.Boot();
 			Assert.Contains("[round] Score: 0 | Best: 0 | BallsLeft: 8", runner.StartRound());
 			Assert.Contains("Score: 20 |", runner.Do(Play.Throw));
-			Assert.Equal(1, ScoreManager.GetInsTnce().GetContinuousHit());
+			Assert.Equal(1, ScoreManager.GetInstance().GetContinuousHit());
 			Assert.Contains("Score: 20 | Best: 0 | BallsLeft: 6", runner.Do("wait 2", Play.ShortThrow, "wait 3"));
-			Assert.Equal(0, ScoreManager.GetInsTnce().GetContinuousHit());
-			ScoreManager.GetInsTnce().AddExtraTicket(-PlayerPrefs.GetInt("TotalTicket"));
+			Assert.Equal(0, ScoreManager.GetInstance().GetContinuousHit());
+			ScoreManager.GetInstance().AddExtraTicket(-PlayerPrefs.GetInt("TotalTicket"));
 			Round(runner, 6, Play.ShortThrow);
 			string over = runner.Do(Play.Throw, "wait 2");
 
 			Assert.StartsWith("[GameOver] Home | Retry | Ticket", over);
-			int score = ScoreManager.GetInsTnce().GetTotalScore();
+			int score = ScoreManager.GetInstance().GetTotalScore();
 			Assert.Equal(40, score);
 			Assert.Contains("  Score: 40\n  Best: 40\n  TotalTicket: 4\n  TicketEarned: 4\n", over);
 			Assert.Contains("Send_Score 40", over);
@@ -98,14 +98,14 @@ namespace Tests
 				string hole = combo.transform.GetChild(0).name;
 				int points = int.Parse(hole.Substring(hole.LastIndexOf('_') + 1));
 				int value = combo._ivalueToIncrease;
-				int score = ScoreManager.GetInsTnce().GetTotalScore();
-				int tickets = ScoreManager.GetInsTnce().GetTotalTicket();
+				int score = ScoreManager.GetInstance().GetTotalScore();
+				int tickets = ScoreManager.GetInstance().GetTotalTicket();
 				int balls = GameManager.instance.GetRemainingBall();
 
 				runner.Do("tap TapOnHole", "hole " + hole);
 				Assert.True(combo == null);
-				Assert.Equal(score + points + (kind == geComboType.ExtraPoint ? value : 0), ScoreManager.GetInsTnce().GetTotalScore());
-				Assert.Equal(tickets + (kind == geComboType.Ticket ? value : 0), ScoreManager.GetInsTnce().GetTotalTicket());
+				Assert.Equal(score + points + (kind == geComboType.ExtraPoint ? value : 0), ScoreManager.GetInstance().GetTotalScore());
+				Assert.Equal(tickets + (kind == geComboType.Ticket ? value : 0), ScoreManager.GetInstance().GetTotalTicket());
 				Assert.Equal(balls - (kind == geComboType.ExtraBall ? 0 : 1), GameManager.instance.GetRemainingBall());
 			}
 		}
@@ -128,16 +128,16 @@ namespace Tests
 			runner.StartRound();
 			string over = Round(runner, 9);
 			Assert.Contains("Best: 1000", over);
-			Assert.False(ScoreManager.GetInsTnce().GetHighestScoreCondition());
+			Assert.False(ScoreManager.GetInstance().GetHighestScoreCondition());
 			GameOverScreen screen = (GameOverScreen)Object.FindObjectOfType(typeof(GameOverScreen));
 			Assert.False(screen._NewHighScore.gameObject.activeSelf);
 
 			GameManager game = GameManager.instance;
 			HashSet<Texture2D> shown = new HashSet<Texture2D> { (Texture2D)screen._Notification.texture };
-			shown.Add(game.SelectNotiFication());
-			shown.Add(game.SelectNotiFication());
+			shown.Add(game.SelectNotification());
+			shown.Add(game.SelectNotification());
 			Assert.Equal(3, shown.Count);
-			Assert.Contains(game.SelectNotiFication(), shown);
+			Assert.Contains(game.SelectNotification(), shown);
 		}
 	}
 }

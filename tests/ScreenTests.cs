@@ -35,7 +35,7 @@ namespace Tests
 
 		static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
 
-		static int Tickets { get { return ScoreManager.GetInsTnce().GetTotalTicket(); } }
+		static int Tickets { get { return ScoreManager.GetInstance().GetTotalTicket(); } }
 
 		[Fact]
 		public void MainMenuButtonsOpenTheirScreensAndAskThePlatform()
@@ -66,7 +66,7 @@ namespace Tests
 		{
 			Runner runner = Play.Boot();
 			GameManager game = GameManager.instance;
-			ScoreManager.GetInsTnce().AddExtraTicket(90);
+			ScoreManager.GetInstance().AddExtraTicket(90);
 			string shown = runner.Do("tap Enter", "tap 2_envrightBtn");
 			Assert.Contains("EnvCost: 50", shown);
 			Assert.Contains("| 2_BuyEnv |", shown);
@@ -100,7 +100,7 @@ namespace Tests
 		{
 			Runner runner = Play.Boot();
 			runner.Do("tap Enter", "tap 5_Play", Play.Throw, "wait 2");
-			string round = "Score: " + ScoreManager.GetInsTnce().GetTotalScore() + " | Best: 0 | BallsLeft: 7";
+			string round = "Score: " + ScoreManager.GetInstance().GetTotalScore() + " | Best: 0 | BallsLeft: 7";
 			Assert.Contains(round, runner.Do("tap Pause", "tap Resume"));
 			Assert.Contains(round, runner.Do("tap Pause", "back"));
 			Assert.Contains("Score: 0 | Best: 0 | BallsLeft: 8", runner.Do("tap Pause", "tap Retry"));
@@ -115,7 +115,7 @@ namespace Tests
 			Assert.Contains("[GameOver]", ToGameOver(runner));
 			Assert.Contains("[MoreTicket]", runner.Do("tap Ticket"));
 			Assert.Contains("[GameOver] Home | Retry | Ticket", runner.Do("tap Back"));
-			Assert.Contains("Score: 0 | Best: " + ScoreManager.GetInsTnce().GetHighestScore() + " | BallsLeft: 8", runner.Do("tap Retry"));
+			Assert.Contains("Score: 0 | Best: " + ScoreManager.GetInstance().GetHighestScore() + " | BallsLeft: 8", runner.Do("tap Retry"));
 			ToGameOver(runner);
 			Assert.Contains("[SetPreference]", runner.Do("tap Home"));
 		}
@@ -150,7 +150,7 @@ namespace Tests
 		public void TicketShopListsPacksBuyAnsweredUnpaidKeepsTicketsAndBackReturnsToTheOpener()
 		{
 			Runner runner = Play.Boot();
-			ScoreManager.GetInsTnce().AddExtraTicket(5);
+			ScoreManager.GetInstance().AddExtraTicket(5);
 			string shown = runner.Do("tap Ticket");
 			Assert.Contains("Pack1: 1000 Tickets\n  Cost1: $ 0.99", shown);
 			Assert.Contains("Pack5: 40000 Tickets\n  Cost5: $ 19.99", shown);
