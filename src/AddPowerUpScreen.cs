@@ -73,10 +73,8 @@ public class AddPowerUpScreen : GUIItemsManager
 		//Assign the counter
 		AssignTextValue();
 
-		// Slot 0 is shown as split ball and slot 1 as tap on hole, here and in AssignTextValue, so
-		// they must match the gePowerUpType values used in the cap checks.
-		_CostOfSplitBallText.text=mPowerUpManager._NoOfPowerUp[0].Cost.ToString();
-		_CostOfTapOnHoleText.text=mPowerUpManager._NoOfPowerUp[1].Cost.ToString();
+		_CostOfSplitBallText.text=mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.splitBall].Cost.ToString();
+		_CostOfTapOnHoleText.text=mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.tapHole].Cost.ToString();
 
 		//if the counter is maximum then disable button
 		if(mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.splitBall]._count >= _MaximumPowerUp)
@@ -238,8 +236,8 @@ public class AddPowerUpScreen : GUIItemsManager
 	private void AssignTextValue()
 	{
 		_Totaltext.text								= mScoreManager.GetTotalTicket().ToString();
-		_NoOfSplitPowerUpsText.text					= mPowerUpManager._NoOfPowerUp[0]._count.ToString();
-		_NoOfTapOnHolePowerUpsText.text				= mPowerUpManager._NoOfPowerUp[1]._count.ToString();
+		_NoOfSplitPowerUpsText.text					= mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.splitBall]._count.ToString();
+		_NoOfTapOnHolePowerUpsText.text				= mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.tapHole]._count.ToString();
 	}
 	/// <summary>
 	/// The texture's object must carry a PostEntryScale, or GetComponent returns null and the call
@@ -251,7 +249,7 @@ public class AddPowerUpScreen : GUIItemsManager
 	}
 	private void ChkBackBtnPostAnimation()
 	{
-		if(mPowerUpManager._NoOfPowerUp[0]._count >= _MaximumPowerUp && mPowerUpManager._NoOfPowerUp[1]._count >= _MaximumPowerUp)
+		if(mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.splitBall]._count >= _MaximumPowerUp && mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.tapHole]._count >= _MaximumPowerUp)
 		{
 			_BackBtn.gameObject.GetComponent<PostEntryScale>().enabled = true;
 		}

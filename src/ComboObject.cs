@@ -14,10 +14,10 @@ public enum geComboType
     BodyColor,
     MoustacheLength,
     IrisColor,
-    IrisSettings
-    ,Ticket         // this game's rewards
-    ,ExtraBall
-    ,ExtraPoint
+    IrisSettings,
+    Ticket,         // this game's rewards
+    ExtraBall,
+    ExtraPoint
 }
 
 /// <summary>

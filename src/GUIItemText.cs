@@ -9,7 +9,7 @@ public class GUIItemText : GUIItem
 	void Start ()
     {
         // Font scales with screen width: at 852 px wide, size 12 becomes 24, truncating fractions.
-        guiText.fontSize = (int)((float)UnityEngine.Screen.width / 426f * guiText.fontSize);
+        guiText.fontSize = (int)(UnityEngine.Screen.width / 426f * guiText.fontSize);
         meGUIItemType = eGUI_ITEM_TYPE.Text;
 	}
 	

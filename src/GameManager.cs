@@ -454,8 +454,7 @@ public class GameManager : MonoBehaviour {
 		float c = 2 * Mathf.Sin(ArctanThetha * Mathf.Deg2Rad) * Mathf.Sin(angle * Mathf.Deg2Rad) * Mathf.Sin(angle * Mathf.Deg2Rad);
 		float baseTerm = b - c;
 
-		float fposeSpeed = Mathf.Sqrt(a / baseTerm);
-		return fposeSpeed;
+		return Mathf.Sqrt(a / baseTerm);
 	}
 
 	
@@ -640,7 +639,7 @@ public class GameManager : MonoBehaviour {
         switch (megameMode)
         {
             case geGameMode.classic:
-                _PowerUpSubScreen.GetComponent<ScreenManager>().LoadScreen("PowerUpScreen");
+                _PowerUpSubScreen.LoadScreen("PowerUpScreen");
                 break;
             case geGameMode.CashPlay:
                 break;
@@ -712,9 +711,8 @@ public class GameManager : MonoBehaviour {
         }
         if (requestType == eEXTERNAL_REQ_TYPE.InAppConsumable)
         {
-            ScreenManager _Screen = _ScreenManager.GetComponent<ScreenManager>();
             AudioManager.instance.OnSuccessPurchase();
-            ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry, "InAppPurchase" + _Screen.userdata, null);
+            ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry, "InAppPurchase" + _ScreenManager.userdata, null);
             switch (requestedID)
             {
                 case "1":
@@ -848,7 +846,6 @@ public class GameManager : MonoBehaviour {
         {
             if (GameMode == geGameMode.CashPlay)
             {
-                int iTotalScore = instance.mscoreManager.GetTotalScore();
                 CashPlayHandler.Instance.SubmitScore(0);
             }
         }

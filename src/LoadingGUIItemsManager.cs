@@ -17,7 +17,7 @@ public class LoadingGUIItemsManager : MonoBehaviour {
 	private void LoadGamePlay()
 	{
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Initialize, string.Empty, null);
-	    ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.SignIn, string.Empty, new ExternalInterfaceHandler.ReceivedCallBack(this.SignInCallBack));
+	    ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.SignIn, string.Empty, SignInCallBack);
 	}
 	
 	/// <summary>

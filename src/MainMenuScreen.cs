@@ -166,7 +166,7 @@ public class MainMenuScreen : GUIItemsManager {
             {
                 // The purchase result comes back through mGameManager.Receiver. mGameManager is
                 // only set in Start.
-                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable, "1", new ExternalInterfaceHandler.ReceivedCallBack(mGameManager.Receiver));
+                ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.InAppNonConsumable, "1", mGameManager.Receiver);
                 ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Flurry, "RemoveAds", null);
                 AudioManager.instance.NormalButtonSoundEvent();
             }

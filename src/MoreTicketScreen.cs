@@ -30,7 +30,7 @@ public class MoreTicketScreen : GUIItemsManager {
         // A pack costing 0.99 with 100 tickets shows "$ 0.99" and "100 Tickets".
         for(int i=0;i<_Cost.Length;i++)
         {
-            _Cost[i].text = "$ "+mgameManager._MoreTicket[i]._Cost+"";
+            _Cost[i].text = "$ "+mgameManager._MoreTicket[i]._Cost;
             _Description[i].text = mgameManager._MoreTicket[i]._NoOfTicket + " Tickets";
         }
 
@@ -89,7 +89,7 @@ public class MoreTicketScreen : GUIItemsManager {
             }
             if (item.name == "Back")
         	{
-                if (_screenManager.userdata != "" && _screenManager.userdata != string.Empty)
+                if (_screenManager.userdata != string.Empty)
                 {
                     _screenManager.LoadScreen(_screenManager.userdata);
                     _screenManager.userdata = string.Empty;

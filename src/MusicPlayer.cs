@@ -72,7 +72,7 @@ public class MusicPlayer : MonoBehaviour
 		{ 
 			// Names are cached once here, so clips added to the array later cannot be found by
 			// name.
-			_ClipNames[i] = (_BGMusicArray[i] as AudioClip).name;
+			_ClipNames[i] = _BGMusicArray[i].name;
 		}
 	}
 

@@ -150,8 +150,8 @@ public class PowerUpScreen : GUIItemsManager
 	//Assign counter value to texts
 	public void AssignTextValue()
 	{
-		_NoOfSplitPowerUpText.text						= mPowerUpManager._NoOfPowerUp[0]._count.ToString();
-		_NoOfTapOnHolePowerUpText.text					= mPowerUpManager._NoOfPowerUp[1]._count.ToString();
+		_NoOfSplitPowerUpText.text						= mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.splitBall]._count.ToString();
+		_NoOfTapOnHolePowerUpText.text					= mPowerUpManager._NoOfPowerUp[(int)gePowerUpType.tapHole]._count.ToString();
 	}
 
 	/// <summary>

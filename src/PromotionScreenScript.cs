@@ -46,7 +46,7 @@ public class PromotionScreenScript : GUIItemsManager
                 State = eGUI_ITEMS_MANAGER_STATE.Exiting;
                 // Destruction waits for the exit animation; the callback runs once the Exiting
                 // state finishes.
-                onExitCompleteCallBack = new actionComplete(SelfDestroy);
+                onExitCompleteCallBack = SelfDestroy;
 
             }
             if (item.name == "Play")

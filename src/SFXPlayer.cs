@@ -66,7 +66,7 @@ public class SFXPlayer : MonoBehaviour
 		for(int i=0;i<_SFXArray.Length;i++)
 		{ 
 			// Clip names are cached at Awake, so the lookup only sees clips present then.
-			_ClipNames[i] = (_SFXArray[i] as AudioClip).name;
+			_ClipNames[i] = _SFXArray[i].name;
 		}
 	}
 
