@@ -46,13 +46,13 @@ public class MonsterEyeMoveMent : MonoBehaviour {
 
     //Custom Functions
 
-    public IEnumerator ChangeOffSet(float PtargetOffset,float pfspeed)
+    public IEnumerator ChangeOffSet(float ptargetOffset,float pfspeed)
     {
         // One step a frame, as AddMoveMent's moves do; a speed of zero never reaches the target.
-        while (_mMyMaterial.mainTextureOffset.x != PtargetOffset)
+        while (_mMyMaterial.mainTextureOffset.x != ptargetOffset)
         {
             Vector2 offset = _mMyMaterial.mainTextureOffset;
-            offset.x = Mathf.MoveTowards(offset.x, PtargetOffset, pfspeed);
+            offset.x = Mathf.MoveTowards(offset.x, ptargetOffset, pfspeed);
             _mMyMaterial.mainTextureOffset = offset;
             yield return new WaitForEndOfFrame();
         }
